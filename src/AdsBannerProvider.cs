@@ -1,0 +1,6 @@
+/// <summary>
+/// Banner networks; no banner network is written yet.
+/// </summary>
+public enum AdsBannerProvider
+{
+}

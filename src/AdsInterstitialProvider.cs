@@ -1,0 +1,6 @@
+/// <summary>
+/// Interstitial networks; no interstitial network is written yet.
+/// </summary>
+public enum AdsInterstitialProvider
+{
+}

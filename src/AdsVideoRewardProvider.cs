@@ -1,0 +1,7 @@
+/// <summary>
+/// Video reward networks that the engine can start.
+/// </summary>
+public enum AdsVideoRewardProvider
+{
+    AppLovin
+}

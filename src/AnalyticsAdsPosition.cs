@@ -1,0 +1,7 @@
+/// <summary>
+/// Place in the game where an ad is shown.
+/// </summary>
+public enum AnalyticsAdsPosition
+{
+    Store
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ad network, as sent to analytics.
+/// </summary>
+public enum AnalyticsAdsProvider
+{
+    AppLovin
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Effect of a card.
+/// </summary>
+public enum CardEffect
+{
+    Damage,
+    Shield,
+    Speed
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Grade of a card, named as the chest grades.
+/// </summary>
+public enum CardGrade
+{
+    Bronze
+}

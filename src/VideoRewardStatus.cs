@@ -1,0 +1,10 @@
+/// <summary>
+/// State of the last rewarded video: None until one plays.
+/// </summary>
+public enum VideoRewardStatus
+{
+    None,
+    Playing,
+    Completed,
+    Skipped
+}
