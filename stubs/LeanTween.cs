@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum LeanTweenType { linear, easeOutElastic, easeInOutSine }
+public enum LeanTweenType { easeOutElastic, easeInOutSine }
 
 public class LTDescr
 {

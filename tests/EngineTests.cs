@@ -79,7 +79,9 @@ public class EngineTests
         try
         {
             Host.Wait(Host.Step);
-            Host.Engine.PostDebugInfo("APPLOVIN - debug");
+            Host.Engine.PostDebugInfo("debug off");
+            configuration.enableDebug = true;
+            Host.Engine.PostDebugInfo("debug on");
             Host.Engine.SendAnalyticAd(AnalyticsAdsType.VideoReward, AnalyticsAdsAction.Impression,
                 AnalyticsAdsPosition.Store, AnalyticsAdsProvider.AppLovin);
             Host.Run("notify 60 1 Come back|Your chest is ready");
@@ -89,7 +91,8 @@ public class EngineTests
             Console.SetOut(console);
         }
 
-        Assert.DoesNotContain("APPLOVIN", output.ToString());
+        Assert.DoesNotContain("debug off", output.ToString());
+        Assert.Contains("debug on", output.ToString());
         Assert.Empty(Host.Engine.googleAnalytics.events);
         Assert.Null(Host.Engine.stationEngineAds.appLovinProvider);
         Assert.Empty(Manager.Instance.pending);
