@@ -1,5 +1,6 @@
 // Stand-in for the LeanTween tweening library: only the calls that src/ makes. Tweens really move
-// their values frame by frame (EngineLoop.Frame advances them), but every ease is linear.
+// their values frame by frame (EngineLoop.Frame advances them) from where they stand when made, but
+// every ease is linear.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,8 +14,7 @@ public class LTDescr
     internal float time, delay, passed;
     internal int loops;
     internal bool ignoreTimeScale;
-    /// <summary>Takes the start value when the delay is over and gives the setter of each step.</summary>
-    internal Func<Action<float>> begin;
+    /// <summary>Sets the value at a point from 0 (the start) to 1 (the end).</summary>
     internal Action<float> apply;
     internal Action onComplete;
     internal Action<Color> onUpdate;
@@ -33,38 +33,38 @@ public static class LeanTween
     internal static readonly List<LTDescr> tweens = new List<LTDescr>();
 
     public static LTDescr move(RectTransform rectTransform, Vector3 to, float time) =>
-        Add(rectTransform.gameObject, time, () => Lerp(rectTransform.anchoredPosition, to, t => rectTransform.anchoredPosition = t));
+        Add(rectTransform.gameObject, time, Lerp(rectTransform.anchoredPosition, to, t => rectTransform.anchoredPosition = t));
 
     public static LTDescr scale(RectTransform rectTransform, Vector3 to, float time) => scale(rectTransform.gameObject, to, time);
 
     public static LTDescr scale(GameObject gameObject, Vector3 to, float time) =>
-        Add(gameObject, time, () => Lerp(gameObject.transform.localScale, to, t => gameObject.transform.localScale = t));
+        Add(gameObject, time, Lerp(gameObject.transform.localScale, to, t => gameObject.transform.localScale = t));
 
     public static LTDescr rotateAround(RectTransform rectTransform, Vector3 axis, float degrees, float time) =>
-        Add(rectTransform.gameObject, time, () => Lerp(rectTransform.localRotation.eulerAngles,
+        Add(rectTransform.gameObject, time, Lerp(rectTransform.localRotation.eulerAngles,
             rectTransform.localRotation.eulerAngles + axis * degrees, t => rectTransform.localRotation = Quaternion.Euler(t)));
 
     /// <summary>Tweens the color of the Image on that transform.</summary>
     public static LTDescr color(RectTransform rectTransform, Color to, float time)
     {
         Image image = rectTransform.GetComponent<Image>();
-        return Add(rectTransform.gameObject, time, () => Lerp(image.color, to, t => image.color = t));
+        return Add(rectTransform.gameObject, time, Lerp(image.color, to, t => image.color = t));
     }
 
     public static LTDescr value(GameObject gameObject, Color from, Color to, float time)
     {
         LTDescr tween = null;
-        return tween = Add(gameObject, time, () => Lerp(from, to, t => tween.onUpdate?.Invoke(t)));
+        return tween = Add(gameObject, time, Lerp(from, to, t => tween.onUpdate?.Invoke(t)));
     }
 
     public static LTDescr delayedCall(float delayTime, Action callback) =>
-        Add(null, delayTime, () => t => { }).setOnComplete(callback);
+        Add(null, delayTime, t => { }).setOnComplete(callback);
 
     public static void cancel(GameObject gameObject) => tweens.RemoveAll(tween => ReferenceEquals(tween.target, gameObject));
 
-    static LTDescr Add(GameObject target, float time, Func<Action<float>> begin)
+    static LTDescr Add(GameObject target, float time, Action<float> apply)
     {
-        LTDescr tween = new LTDescr { target = target, time = time, begin = begin };
+        LTDescr tween = new LTDescr { target = target, time = time, apply = apply };
         tweens.Add(tween);
         return tween;
     }
@@ -94,7 +94,6 @@ public static class LeanTween
                     continue;
                 step = -tween.delay;
             }
-            tween.apply ??= tween.begin();
             tween.passed += step;
             float total = tween.time * (tween.loops > 0 ? 2 * tween.loops : 1);
             float progress = tween.time > 0 ? Math.Min(tween.passed, total) / tween.time : 1;
