@@ -36,8 +36,7 @@ public class AppLovinProvider {
 	
 	
 	public bool CheckVideoRewardReady () {
-		bool isVideReady = AppLovin.IsIncentInterstitialReady ();
-		return isVideReady;
+		return AppLovin.IsIncentInterstitialReady ();
 	}
 
 	
@@ -60,12 +59,12 @@ public class AppLovinProvider {
 
 	
 	public void CheckRoutineVideoReward () {
-		bool isVideReady = CheckVideoRewardReady ();
-		if (!isVideReady) {
+		bool isVideoReady = CheckVideoRewardReady ();
+		if (!isVideoReady) {
 			RequestVideoReward ();
 		}
 		
-		stationEngine.PostDebugInfo ("APPLOVIN - Routine check (VIDEO REWARD): " + isVideReady.ToString ());
+		stationEngine.PostDebugInfo ("APPLOVIN - Routine check (VIDEO REWARD): " + isVideoReady.ToString ());
 	}
 
 
