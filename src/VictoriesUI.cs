@@ -148,13 +148,13 @@ public class VictoriesUI : MonoBehaviour
 
         LeanTween.cancel(gameObject);
         LeanTween.move(transformWindow, destination, 1.0f).setEase(LeanTweenType.easeInOutSine)
-            .setIgnoreTimeScale(true).setOnComplete(FinishedHidding);
+            .setIgnoreTimeScale(true).setOnComplete(FinishedHiding);
         isShowing = false;
         // Reset here so a later Initialize decides it again.
         IsRequiredIdleScreen = false;
     }
 
-    private void FinishedHidding()
+    private void FinishedHiding()
     {
         Destroy(gameObject);
     }
