@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Jobs 1 to 3 through the start's engine layout: rewarded video, local notifications, settings.
+/// Through the start's engine layout: rewarded video, local notifications, settings.
 /// </summary>
 public class EngineTests
 {

@@ -5,7 +5,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 4 and 5 through the start's scene and prefab layouts: the victories panel and the chest.
+/// Through the start's scene and prefab layouts: the victories panel and the chest.
 /// </summary>
 public class GameTests
 {
